@@ -86,7 +86,7 @@ public class GameLogicManager : SingletonMono<GameLogicManager>
         else
         {
             isChoose = true;
-
+            manage.lastCloud.transform.parent.gameObject.SetActive(PlayerPrefs.GetInt(SAVEINDEX) != 2);
         }
         Debug.Log(isChoose);
     }

@@ -43,6 +43,7 @@ public class GameObjectManager : SingletonMono<GameObjectManager>
             if (PlayerPrefs.GetInt(SAVEINDEX) == i)
             {
                 lstCamera[i].SetActive(true);
+                camera = lstCamera[i];
             }
             else
             {

@@ -80,12 +80,15 @@ public class GoogleAdsHandler : SingletonMono<GoogleAdsHandler> {
 
 
 	/// <summary>
-	/// Replaces any earlier interstitial with a new one. Call this before ShowIntersAds, because
-	/// only a loaded ad is shown.
+	/// Destroys any earlier interstitial and replaces it with a new one. Call this before
+	/// ShowIntersAds, because only a loaded ad is shown.
 	/// </summary>
 	private void RequestInterstitial()
 	{
-
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 
 		interstitial = new InterstitialAd(InterstitialID);
 		// Register for ad events.

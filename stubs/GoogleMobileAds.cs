@@ -69,5 +69,7 @@ namespace GoogleMobileAds.Api {
 			Debug.Log("ad: interstitial shown");
 			if (AdOpened != null) AdOpened(this, EventArgs.Empty);
 		}
+
+		public void Destroy() { loaded = false; }
 	}
 }

@@ -70,6 +70,7 @@ public class JobTests {
 		PlayerPrefs.SetInt("INDEX", 2);
 		Game.Start();
 		Assert.Equal(new[] { false, false, true }, manage.lstCamera.Select(c => c.activeSelf));
+		Assert.Same(manage.lstCamera[2], manage.camera);
 		Assert.True(!manage.lstButton[0].gameObject.activeSelf && logic.isChoose);
 	}
 
