@@ -33,7 +33,7 @@ public class GameObjectManager : SingletonMono<GameObjectManager>
 
     private void Start()
     {
-        SpawTube();
+        SpawnTube();
     }
 
     private void Awake()
@@ -52,7 +52,7 @@ public class GameObjectManager : SingletonMono<GameObjectManager>
         }
     }
 
-    private void SpawTube()
+    private void SpawnTube()
     {
         for (int i = 0; i < 10; i++)
         {
