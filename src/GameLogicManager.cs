@@ -74,12 +74,12 @@ public class GameLogicManager : SingletonMono<GameLogicManager>
         if(Random.Range(0,10) > 8)
             GoogleAdsHandler.Instance.RequestIntersAds();
 
-        var index = PlayerPrefs.GetInt(SHOWCHOOSE);
+        var chosen = PlayerPrefs.GetInt(SHOWCHOOSE);
         foreach (var item in manage.lstButton)
         {
-            item.gameObject.SetActive(index == 0);
+            item.gameObject.SetActive(chosen == 0);
         }
-        if(index == 0)
+        if(chosen == 0)
         {
             isChoose = false;
         }
