@@ -12,18 +12,18 @@ using Xunit;
 // The engine stand-in keeps its state in statics: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A test a job of ../shared/jobs.md, played through example/'s scene and commands from a freshly
+// One test for each thing the game does, played through example/'s scene and commands from a freshly
 // loaded scene with PlayerPrefs cleared and view 0 chosen.
-public class JobTests {
+public class GameTests {
 	static readonly StringWriter firstRun = new StringWriter();
 	readonly StringWriter log = new StringWriter();
 
-	static JobTests() {
+	static GameTests() {
 		Console.SetOut(firstRun);
 		Game.Start();
 	}
 
-	public JobTests() {
+	public GameTests() {
 		Console.SetOut(log);
 		PlayerPrefs.DeleteAll();
 		Game.Start();
