@@ -147,7 +147,7 @@ public static class Game {
 			for (int i = 0; i < n; i++) Host.Frame();
 			break;
 		case "choose":
-			Click(n >= 0 && n < 3 ? manage.lstButton[n].gameObject : null, () => logic.OnChooseClick(n));
+			Click(n >= 0 && n < manage.lstButton.Count ? manage.lstButton[n].gameObject : null, () => logic.OnChooseClick(n));
 			break;
 		case "back":
 			Click(manage.playObj, logic.OnBackClick);
@@ -163,7 +163,7 @@ public static class Game {
 			Click(install.gameObject, install.OnClick);
 			break;
 		case "more":
-			Click(n >= 0 && n < 5 ? moreGames[n].gameObject : null, () => moreGames[n].OnClick());
+			Click(n >= 0 && n < moreGames.Count ? moreGames[n].gameObject : null, () => moreGames[n].OnClick());
 			break;
 		default:
 			System.Console.WriteLine("unknown command: " + command);
