@@ -69,7 +69,6 @@ public static class Game {
 			choose.AddComponent<Button>();
 			Make("Label", choose.transform).AddComponent<Image>();
 		}
-		manage.camera = manage.lstCamera[0];
 
 		manage.beginObj = Make("Begin");
 		manage.beginObj.AddComponent<Animator>().enabled = false;
